@@ -22,6 +22,12 @@ static class Play
         GameManager.setLevelUnlocked(unlocked);
         output = new StringWriter();
         Console.SetOut(output);
+        Restart();
+    }
+
+    /// <summary>Starts the game again, keeping what was saved.</summary>
+    public static void Restart()
+    {
         Host.quit = false;
         Host.Start();
     }
@@ -39,13 +45,17 @@ static class Play
         return text;
     }
 
-    /// <summary>The screen as look prints it.</summary>
-    public static string Look()
+    /// <summary>The lines of the screen as look prints them.</summary>
+    public static string[] Screen()
     {
-        Printed();
+        string before = Printed();
         Do("look");
-        return Printed();
+        var lines = Printed().Split('\n').Select(line => line.Trim()).ToArray();
+        output.Write(before);
+        return lines;
     }
+
+    public static bool Shown(string name) => GameObject.Find(name) != null;
 
     public static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
@@ -59,14 +69,15 @@ static class Play
     }
 
     /// <summary>Frames until the condition holds, taking each turn at its switch as it comes.</summary>
-    public static void Until(Func<bool> condition, float seconds = 120)
+    public static void Until(Func<bool> condition, float seconds = 120, int turns = 9)
     {
         var switches = Object.FindObjectsOfType<TrainDetectingScript>().Where(z => z.name.EndsWith("Right") && z.name.Length < 12 || z.name.EndsWith("Left") && z.name.Length < 11)
             .OrderBy(z => z.transform.position.z).ToList();
         for (int frame = 0; frame < seconds / Time.frameLength && !condition(); frame++)
         {
-            if (switches.Count > 0 && Train.z > switches[0].transform.position.z - 10)
+            if (switches.Count > 0 && turns > 0 && Train.z > switches[0].transform.position.z - 10)
             {
+                turns--;
                 Do(switches[0].name.EndsWith("Right") ? "click RBtn" : "click LBtn");
                 switches.RemoveAt(0);
             }
