@@ -44,9 +44,11 @@ public class GamePlayManager : MonoBehaviour {
 		GameManager.isFirstLeftTurn = false;
 		GameManager.isSecondRightTurn = false;
 		GameManager.isSecondLeftTurn = false;
+		GameManager.isThridRightTurn = false;
+		GameManager.isFourthRightTurn = false;
 		GameManager.isGameCompleted = false;
 		aiIndex = 0;
-		GameManager.accuracy = 0;
+		GameManager.accuracy = 100;
 		
 		lightHandling ();
 	}

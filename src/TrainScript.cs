@@ -144,11 +144,21 @@ public class TrainScript : MonoBehaviour
 					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 
-				} else if ((GameManager.isFirstRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) ||
-					(GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) ||
-					(GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn)) {
-
-
+				} else if (GameManager.isFirstRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
+					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
+					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
+					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
+					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
+				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
+					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
+					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
+					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
+					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
+				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
+					distance = Vector3.Distance (secondLeftPath [currentPoint].position, this.gameObject.transform.position);
+					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
+					var rot = Quaternion.LookRotation (secondLeftPath [currentPoint].position - this.gameObject.transform.position);
+					this.gameObject.transform.LookAt (secondLeftPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && GameManager.isSecondLeftTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
