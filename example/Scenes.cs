@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -96,7 +97,7 @@ public static class Scenes
     /// </summary>
     static void Level(int levelNo)
     {
-        var turns = layouts[levelNo].Replace("100", "").Replace("1", "").Replace("2", "").Replace("3", "").Replace("4", "").Replace("5", "");
+        var turns = layouts[levelNo].Where(char.IsLetter).ToArray();
         int legs = GameManager.totalStartion - 1;
         int count = (int)(legs * LegLength / 100) + 2;
         var junctions = new int[turns.Length];
@@ -229,7 +230,7 @@ public static class Scenes
         general.lightImg = GameObject.Find("lightBtn").AddComponent<Image>();
         general.popupBG = new GameObject[7];
         general.popupBG[2] = Popup("GameOverPopup", canvas, general, "retryBtn", "homeBtn");
-        general.popupBG[3] = Popup("CompletePopup", canvas, general, levelNo < 9 ? "nextBtn" : "retryBtn", "retryBtn", "homeBtn");
+        general.popupBG[3] = Popup("CompletePopup", canvas, general, levelNo < 9 ? new[] { "nextBtn", "retryBtn", "homeBtn" } : new[] { "retryBtn", "homeBtn" });
         general.levelStarImg = Make("levelStarImg", general.popupBG[3].transform).AddComponent<Image>();
         general.popupBG[4] = Popup("PausePopup", canvas, general, "resumeBtn", "homeBtn");
         Prompts(general, canvas);
@@ -281,7 +282,7 @@ public static class Scenes
     static GameObject Popup(string name, Transform parent, GeneralFunctions general, params string[] buttons)
     {
         var popup = Make(name, parent, false, "Shown");
-        foreach (var button in new HashSet<string>(buttons)) Button(button, popup.transform, () => general.buttonClicked(button));
+        foreach (var button in buttons) Button(button, popup.transform, () => general.buttonClicked(button));
         return popup;
     }
 

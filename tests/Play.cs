@@ -71,7 +71,7 @@ static class Play
     /// <summary>Frames until the condition holds, taking each turn at its switch as it comes.</summary>
     public static void Until(Func<bool> condition, float seconds = 120, int turns = 9)
     {
-        var switches = Object.FindObjectsOfType<TrainDetectingScript>().Where(z => z.name.EndsWith("Right") && z.name.Length < 12 || z.name.EndsWith("Left") && z.name.Length < 11)
+        var switches = Object.FindObjectsOfType<TrainDetectingScript>().Where(z => z.name.EndsWith("Right") || z.name.EndsWith("Left"))
             .OrderBy(z => z.transform.position.z).ToList();
         for (int frame = 0; frame < seconds / Time.frameLength && !condition(); frame++)
         {

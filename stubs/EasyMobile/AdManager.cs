@@ -4,7 +4,7 @@ using System;
 
 namespace EasyMobile
 {
-    public enum BannerAdPosition { Top, Bottom }
+    public enum BannerAdPosition { Bottom }
 
     public sealed class BannerAdSize
     {

@@ -92,8 +92,6 @@ namespace UnityEngine
 
         public static float deltaTime => frameLength * timeScale;
 
-        public static float time => (float)now;
-
         public static int frameCount { get; internal set; }
     }
 }

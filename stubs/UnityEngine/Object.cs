@@ -87,8 +87,6 @@ namespace UnityEngine
             if (inScene) SceneManager.objects.Add(this);
         }
 
-        public bool activeSelf => active;
-
         public bool activeInHierarchy => active && inScene && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
@@ -233,8 +231,6 @@ namespace UnityEngine
         }
 
         static float Wrap(float angle) => (angle % 360 + 360) % 360;
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
 
