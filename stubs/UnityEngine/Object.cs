@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public override bool Equals(object other) => other is Object obj ? this == obj : other == null && !this;
+        public override bool Equals(object other) => other == null ? !this : ReferenceEquals(this, other);
 
         public override int GetHashCode() => base.GetHashCode();
 
@@ -192,12 +192,12 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             foreach (var coroutine in SceneManager.coroutines)
-                if (coroutine.owner == this && coroutine.name == methodName) coroutine.done = true;
+                if (ReferenceEquals(coroutine.owner, this) && coroutine.name == methodName) coroutine.done = true;
         }
 
         public void Invoke(string methodName, float time) => SceneManager.invokes.Add(new Invocation { owner = this, name = methodName, due = Time.now + time });
 
-        public void CancelInvoke(string methodName) => SceneManager.invokes.RemoveAll(i => i.owner == this && i.name == methodName);
+        public void CancelInvoke(string methodName) => SceneManager.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.name == methodName);
 
         public static void print(object message) => Debug.Log(message);
     }
