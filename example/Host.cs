@@ -42,13 +42,15 @@ public static class Host
                 else button.onClick();
                 break;
             case "slider":
-                GamePlayManager.instance.speedUpSlider.value = Number(argument);
+                var slider = Object.FindObjectOfType<Slider>();
+                if (slider == null) Console.WriteLine("no slider shown");
+                else slider.value = Number(argument);
                 break;
             case "key":
                 Input.Hold(Enum.Parse<KeyCode>(argument));
                 break;
             case "drag":
-                Object.FindObjectOfType<TouchScreen_Control>().PlayerRotation(Number(argument), Number(words[2]));
+                Object.FindObjectOfType<TouchScreen_Control>()?.PlayerRotation(Number(argument), Number(words[2]));
                 break;
             case "wait":
                 for (int frame = (int)Math.Round(Number(argument) / Time.frameLength); frame > 0 && !quit; frame--) SceneManager.Step();
