@@ -105,12 +105,7 @@ public class LevelTests
     public void StationStopShowsRedThenGoesOnTenSecondsLater()
     {
         Level(1);
-        Do("slider 3.2");
-        Until(() => Train.z > 600);
-        Do("slider 1.8");
-        Until(() => Train.z > 1525);
-        Do("slider 0");
-        Until(() => GameManager.speed == 0);
+        StopAt(0);
         Do("wait 0.1");
         var screen = Screen();
         Assert.Contains("SignalImg [red]", screen);

@@ -85,18 +85,24 @@ static class Play
         }
     }
 
-    /// <summary>Drives the given legs: 75 on open track, 30 from 600 units in, a stop in the station's end zone.</summary>
+    /// <summary>Drives one leg: 75 on open track, 30 from 600 units in, then stops in the station's end zone.</summary>
+    public static void StopAt(int leg)
+    {
+        float start = leg * Scenes.LegLength;
+        Do("slider 3.2");
+        Until(() => Train.z > start + 600);
+        Do("slider 1.8");
+        Until(() => Train.z > start + Scenes.LegLength - 75);
+        Do("slider 0");
+        Until(() => GameManager.speed == 0);
+    }
+
+    /// <summary>Drives the given legs, waiting out each station stop.</summary>
     public static void Drive(int fromLeg, int toLeg)
     {
         for (int leg = fromLeg; leg < toLeg; leg++)
         {
-            float start = leg * Scenes.LegLength;
-            Do("slider 3.2");
-            Until(() => Train.z > start + 600);
-            Do("slider 1.8");
-            Until(() => Train.z > start + Scenes.LegLength - 75);
-            Do("slider 0");
-            Until(() => GameManager.speed == 0);
+            StopAt(leg);
             Do("wait 10.5");
         }
     }
