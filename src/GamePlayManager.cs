@@ -262,13 +262,14 @@ public class GamePlayManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Station stop: freezes the countdown and shows the next station camera, so cameraObject needs
+	/// Station stop: freezes the countdown and the speed check and shows the next station camera, so cameraObject needs
 	/// one entry per stop after the first. After 10 s either the level ends or the journey resumes
 	/// with the same countdown.
 	/// </summary>
 	public IEnumerator newStationStopSign(){
 
 		StopCoroutine ("waitForStartTimer");
+		StopCoroutine ("waitForOverSpeed");
 
 		signalImg.enabled = true;
 		signalImg.sprite = signalSprite [0];

@@ -443,8 +443,8 @@ public class GeneralFunctions : MonoBehaviour {
 
 	public void levelCompleted(){
 		// Unlocks the next level only when the finished level is the latest one unlocked, up to a
-		// cap of 10.
-		if (GameManager.levelNo >= GameManager.getLevelUnlocked () && GameManager.getLevelUnlocked () < 10) {
+		// cap of 9, the last level.
+		if (GameManager.levelNo >= GameManager.getLevelUnlocked () && GameManager.getLevelUnlocked () < 9) {
 			GameManager.setLevelUnlocked (GameManager.getLevelUnlocked () + 1);
 		}
 

@@ -125,6 +125,17 @@ public class LevelTests
     }
 
     [Fact]
+    public void AfterAStationStopOneSpeedCheckRuns()
+    {
+        Level(2);
+        Drive(0, 1);
+        Do("slider 3.2");
+        Until(() => GameManager.accuracy < 100, 60);
+        Do("wait 6.5");
+        Assert.Equal(90, GameManager.accuracy);
+    }
+
+    [Fact]
     public void PassingAStationWithoutStoppingEndsTheGame()
     {
         Level(0);

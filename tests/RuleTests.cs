@@ -47,7 +47,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void OnlyTheLatestLevelUnlocksAnotherUpToTen()
+    public void OnlyTheLatestLevelUnlocksAnotherUpToTheLast()
     {
         Level(0);
         GeneralFunctions.instance.levelCompleted();
@@ -57,9 +57,10 @@ public class RuleTests
         GameManager.setLevelUnlocked(9);
         GeneralFunctions.instance.levelCompleted();
         GeneralFunctions.instance.levelCompleted();
-        Assert.Equal(10, GameManager.getLevelUnlocked());
+        Assert.Equal(9, GameManager.getLevelUnlocked());
         Restart();
-        Assert.Contains("level10 (button)", Screen());
+        Do("click startBtn", "click playBtn", "wait 2.5");
+        Assert.Equal("level9", UnityEngine.Application.loadedLevelName);
     }
 
     [Fact]
