@@ -204,7 +204,8 @@ public class GamePlayManager : MonoBehaviour {
 			yield return new WaitForSeconds (2);
 			messageDisplayObject.SetActive (false);
 		
-			// Pausing sets isGameOver, which ends this loop; resume does not restart it here.
+			// The end of the game ends this loop; a pause only freezes it, and a station stop ends it until
+			// the journey resumes.
 			StartCoroutine ("waitForOverSpeed");
 		}
 	
