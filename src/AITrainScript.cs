@@ -34,7 +34,6 @@ public class AITrainScript : MonoBehaviour
             // Moves 75 units per second whatever the frame rate; MoveTowards never overshoots the
             // waypoint.
             gameObject.transform.position = Vector3.MoveTowards(gameObject.transform.position, path[currentPoint].position, Time.deltaTime * 75.0f);
-            Quaternion newRotation = Quaternion.LookRotation(path[currentPoint].position - gameObject.transform.position);
             gameObject.transform.LookAt(path[currentPoint].transform);
         }
 

@@ -109,19 +109,16 @@ public class TrainScript : MonoBehaviour
 					// second that is 20 * 0.75 / 60 = 0.25 units. MoveTowards stops at the
 					// waypoint rather than passing it.
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					// Facing is applied after the move, so the train points at the waypoint from
 					// its new position.
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && !GameManager.isFirstLeftTurn) {
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn) {
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 			}
@@ -141,29 +138,24 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && !GameManager.isSecondLeftTurn) {
 					distance = Vector3.Distance (secondLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondLeftPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn && GameManager.isSecondLeftTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 
@@ -182,7 +174,6 @@ public class TrainScript : MonoBehaviour
 
 			distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 			this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-			var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 			this.gameObject.transform.LookAt (path [currentPoint].transform);
 
 			if (distance <= reachDistance) {
@@ -200,33 +191,28 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
 
 					distance = Vector3.Distance (thirdRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, thirdRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (thirdRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (thirdRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThridRightTurn  && !GameManager.isFourthRightTurn) {
 
 					distance = Vector3.Distance (fourthRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, fourthRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (fourthRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (fourthRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThridRightTurn && GameManager.isFourthRightTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 
@@ -246,26 +232,22 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn) {
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn)) {
 
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 			}
@@ -283,26 +265,22 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn) {
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 				} else if ((GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondRightTurn)) {
 
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondRightTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 
@@ -325,36 +303,30 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn) {
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 				} else if ((GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn)) {
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 
 				} else if ((GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn)) {
 
 					distance = Vector3.Distance (secondLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondLeftPath [currentPoint].transform);
 				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn) {
 					distance = Vector3.Distance (thirdRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, thirdRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (thirdRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (thirdRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondLeftTurn && GameManager.isThridRightTurn) {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 			}
@@ -372,33 +344,28 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn)) {
 
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 
 				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn)) {
 
 					distance = Vector3.Distance (thirdRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, thirdRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (thirdRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (thirdRightPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThridRightTurn && !GameManager.isFourthRightTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 			}
@@ -415,26 +382,22 @@ public class TrainScript : MonoBehaviour
 
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondLeftTurn) {
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (firstRightPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && !GameManager.isSecondLeftTurn)) {
 
 					distance = Vector3.Distance (secondLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (secondLeftPath [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (secondLeftPath [currentPoint].transform);
 
 				} else if (GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondLeftTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
-					var rot = Quaternion.LookRotation (path [currentPoint].position - this.gameObject.transform.position);
 					this.gameObject.transform.LookAt (path [currentPoint].transform);
 				}
 			}

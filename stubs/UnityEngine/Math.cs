@@ -37,25 +37,6 @@ namespace UnityEngine
         public override string ToString() => $"({x:0.#}, {y:0.#}, {z:0.#})";
     }
 
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-
-        /// <summary>The rotation that faces forward with the world's up; a zero vector gives no rotation.</summary>
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            if (forward.magnitude == 0) return new Quaternion { w = 1 };
-            double yaw = Math.Atan2(forward.x, forward.z) / 2, pitch = -Math.Asin(forward.y / forward.magnitude) / 2;
-            return new Quaternion
-            {
-                x = (float)(Math.Cos(yaw) * Math.Sin(pitch)),
-                y = (float)(Math.Cos(pitch) * Math.Sin(yaw)),
-                z = (float)(-Math.Sin(yaw) * Math.Sin(pitch)),
-                w = (float)(Math.Cos(yaw) * Math.Cos(pitch)),
-            };
-        }
-    }
-
     public struct Color
     {
         public float r, g, b, a;
