@@ -197,7 +197,7 @@ public class GamePlayManager : MonoBehaviour {
 				accuCount++;
 				if (accuCount <= 10) {
 					GameManager.accuracy = 100 - (accuCount * 10);
-					accuracyLbl.text = "" + GameManager.accuracy.ToString ();
+					accuracyLbl.text = "" + GameManager.accuracy;
 				}
 			}
 

@@ -57,7 +57,7 @@ public class GeneralFunctions : MonoBehaviour {
 		isFirstLeft = false;
 		isSecondLeft = false;
 
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		onOffMusicSound ();
 

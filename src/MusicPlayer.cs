@@ -11,7 +11,6 @@ public class MusicPlayer : MonoBehaviour {
 
 	void Start(){
 		instance = this;
-		audio = new AudioSource ();
 		// Plays the AudioSource on this object; the setting is applied later through
 		// musicPlayerOnOff.
 		audio = this.gameObject.GetComponent<AudioSource> ();
