@@ -98,7 +98,7 @@ public static class Scenes
     static void Level(int levelNo)
     {
         var turns = layouts[levelNo].Where(char.IsLetter).ToArray();
-        int legs = GameManager.totalStartion - 1;
+        int legs = GameManager.totalStation - 1;
         int count = (int)(legs * LegLength / 100) + 2;
         var junctions = new int[turns.Length];
         for (int j = 0; j < turns.Length; j++) junctions[j] = Index(j / 2 * LegLength + 400 + 400 * (j % 2));

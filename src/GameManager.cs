@@ -2,8 +2,8 @@ using UnityEngine;
 
 public static class GameManager
 {
-    public static bool isGameOver, isGamePause, isTrainStop, isGameCompleted, isFirstRightTurn, isSecondRightTurn, isThridRightTurn, isFourthRightTurn, isFirstLeftTurn, isSecondLeftTurn, isThirdLeftTurn, isFourthLeftTurn;
-    public static int speedLimit = 50, totalStartion = 50, speed, levelNo, accuracy;
+    public static bool isGameOver, isGamePause, isTrainStop, isGameCompleted, isFirstRightTurn, isSecondRightTurn, isThirdRightTurn, isFourthRightTurn, isFirstLeftTurn, isSecondLeftTurn, isThirdLeftTurn, isFourthLeftTurn;
+    public static int speedLimit = 50, totalStation = 50, speed, levelNo, accuracy;
     public static string newStationName = string.Empty, fromStationName = string.Empty, toStationName = string.Empty, failReason = string.Empty, msgDisplay = string.Empty, totalTimeDisplay = string.Empty, gameURL="https://play.google.com/store/apps/details?id=com.example.trainsimulator";
 
     public static void setFirstTimeRun()

@@ -44,7 +44,7 @@ public class GamePlayManager : MonoBehaviour {
 		GameManager.isFirstLeftTurn = false;
 		GameManager.isSecondRightTurn = false;
 		GameManager.isSecondLeftTurn = false;
-		GameManager.isThridRightTurn = false;
+		GameManager.isThirdRightTurn = false;
 		GameManager.isFourthRightTurn = false;
 		GameManager.isGameCompleted = false;
 		aiIndex = 0;

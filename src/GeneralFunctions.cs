@@ -191,10 +191,10 @@ public class GeneralFunctions : MonoBehaviour {
 				isSecondRight = false;
 			
 			} else if (isThirdRight && GameManager.isSecondRightTurn) {
-				GameManager.isThridRightTurn = true;
+				GameManager.isThirdRightTurn = true;
 				isThirdRight = false;
 
-			} else if (isFourthRight && GameManager.isThridRightTurn) {
+			} else if (isFourthRight && GameManager.isThirdRightTurn) {
 				GameManager.isFourthRightTurn = true;
 				isFourthRight = false;
 			}
@@ -372,61 +372,61 @@ public class GeneralFunctions : MonoBehaviour {
 			GameManager.fromStationName = "Baroda";
 			GameManager.toStationName = "Surat";
 			GameManager.totalTimeDisplay = "03:00";
-			GameManager.totalStartion = 2;
+			GameManager.totalStation = 2;
 
 		} else if (GameManager.levelNo == 1) {
 			GameManager.fromStationName = "Ahmedabad";
 			GameManager.toStationName = "Baroda";
 			GameManager.totalTimeDisplay = "05:00";
-			GameManager.totalStartion = 3;
+			GameManager.totalStation = 3;
 
 		} else if (GameManager.levelNo == 2) {
 			GameManager.fromStationName = "Bharuch";
 			GameManager.toStationName = "Sabarmati";
 			GameManager.totalTimeDisplay = "05:00";
-			GameManager.totalStartion = 3;
+			GameManager.totalStation = 3;
 
 		} else if (GameManager.levelNo == 3) {
 			GameManager.fromStationName = "Baroda";
 			GameManager.toStationName = "Bilimora";
 			GameManager.totalTimeDisplay = "05:00";
-			GameManager.totalStartion = 3;
+			GameManager.totalStation = 3;
 
 		} else if (GameManager.levelNo == 4) {
 			GameManager.fromStationName = "Surat";
 			GameManager.toStationName = "Boisar";
 			GameManager.totalTimeDisplay = "05:00";
-			GameManager.totalStartion = 3;
+			GameManager.totalStation = 3;
 
 		} else if (GameManager.levelNo == 5) {
 			GameManager.fromStationName = "Vapi";
 			GameManager.toStationName = "Mumbai";
 			GameManager.totalTimeDisplay = "05:00";
-			GameManager.totalStartion = 4;
+			GameManager.totalStation = 4;
 
 		} else if (GameManager.levelNo == 6) {
 			GameManager.fromStationName = "Mumbai";
 			GameManager.toStationName = "Vapi";
 			GameManager.totalTimeDisplay = "05:00";
-			GameManager.totalStartion = 4;
+			GameManager.totalStation = 4;
 
 		} else if (GameManager.levelNo == 7) {
 			GameManager.fromStationName = "Sabarmati";
 			GameManager.toStationName = "Surat";
 			GameManager.totalTimeDisplay = "06:00";
-			GameManager.totalStartion = 4;
+			GameManager.totalStation = 4;
 
 		} else if (GameManager.levelNo == 8) {
 			GameManager.fromStationName = "Virar";
 			GameManager.toStationName = "Surat";
 			GameManager.totalTimeDisplay = "06:00";
-			GameManager.totalStartion = 4;
+			GameManager.totalStation = 4;
 
 		} else if (GameManager.levelNo == 9) {
 			GameManager.fromStationName = "Thane";
 			GameManager.toStationName = "Surat";
 			GameManager.totalTimeDisplay = "08:00";
-			GameManager.totalStartion = 5;
+			GameManager.totalStation = 5;
 		}
 	}
 	# endregion

@@ -20,7 +20,7 @@ public class TextLabelUpdateScript : MonoBehaviour {
         } else if (this.gameObject.name.Equals("totalTimeDisplay")) {
             this.gameObject.GetComponent<Text>().text = "" + GameManager.totalTimeDisplay;
         } else if (this.gameObject.name.Equals("totalStationDisplay")) {
-            this.gameObject.GetComponent<Text>().text = "" + GameManager.totalStartion;
+            this.gameObject.GetComponent<Text>().text = "" + GameManager.totalStation;
         }
     }
 

@@ -186,30 +186,30 @@ public class TrainScript : MonoBehaviour
 			float distance = 0.0f;
 			if (currentPoint < path.Length) {
 				// The four right junctions map to firstRightPath through fourthRightPath in order,
-				// then path. isThridRightTurn is the third-right flag as named in GameManager.
-				if (!GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
+				// then path.
+				if (!GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn) {
 
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
 
-				} else if (GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
+				} else if (GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn) {
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
-				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
+				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn) {
 
 					distance = Vector3.Distance (thirdRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, thirdRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (thirdRightPath [currentPoint].transform);
 
-				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThridRightTurn  && !GameManager.isFourthRightTurn) {
+				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThirdRightTurn  && !GameManager.isFourthRightTurn) {
 
 					distance = Vector3.Distance (fourthRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, fourthRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (fourthRightPath [currentPoint].transform);
 
-				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThridRightTurn && GameManager.isFourthRightTurn)  {
+				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThirdRightTurn && GameManager.isFourthRightTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
@@ -297,33 +297,33 @@ public class TrainScript : MonoBehaviour
 
 			if (currentPoint < path.Length) {
 				// Junction to flag mapping: 1R is isFirstRightTurn, 2R is isSecondRightTurn, 3L is
-				// isFirstLeftTurn, 4L is isSecondLeftTurn, and 5R is isThridRightTurn. Each branch
+				// isFirstLeftTurn, 4L is isSecondLeftTurn, and 5R is isThirdRightTurn. Each branch
 				// adds one more set flag in that order.
-				if (!GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn) {
+				if (!GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThirdRightTurn) {
 
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
-				} else if (GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn) {
+				} else if (GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThirdRightTurn) {
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
-				} else if ((GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn)) {
+				} else if ((GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThirdRightTurn)) {
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 
-				} else if ((GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn)) {
+				} else if ((GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && !GameManager.isSecondLeftTurn && !GameManager.isThirdRightTurn)) {
 
 					distance = Vector3.Distance (secondLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (secondLeftPath [currentPoint].transform);
-				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondLeftTurn && !GameManager.isThridRightTurn) {
+				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondLeftTurn && !GameManager.isThirdRightTurn) {
 					distance = Vector3.Distance (thirdRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, thirdRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (thirdRightPath [currentPoint].transform);
 
-				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondLeftTurn && GameManager.isThridRightTurn) {
+				} else if (GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isFirstLeftTurn && GameManager.isSecondLeftTurn && GameManager.isThirdRightTurn) {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
@@ -340,29 +340,29 @@ public class TrainScript : MonoBehaviour
 			if (currentPoint < path.Length) {
 				// The order here is firstLeftPath, firstRightPath, secondRightPath,
 				// thirdRightPath, then path once the first left and three rights are taken.
-				if (!GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
+				if (!GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn) {
 
 					distance = Vector3.Distance (firstLeftPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstLeftPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (firstLeftPath [currentPoint].transform);
 
-				} else if (GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn) {
+				} else if (GameManager.isFirstLeftTurn && !GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn) {
 					distance = Vector3.Distance (firstRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, firstRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (firstRightPath [currentPoint].transform);
-				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn)) {
+				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && !GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn)) {
 
 					distance = Vector3.Distance (secondRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, secondRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (secondRightPath [currentPoint].transform);
 
-				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isThridRightTurn && !GameManager.isFourthRightTurn)) {
+				} else if ((GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && !GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn)) {
 
 					distance = Vector3.Distance (thirdRightPath [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, thirdRightPath [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));
 					this.gameObject.transform.LookAt (thirdRightPath [currentPoint].transform);
 
-				} else if (GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThridRightTurn && !GameManager.isFourthRightTurn)  {
+				} else if (GameManager.isFirstLeftTurn && GameManager.isFirstRightTurn && GameManager.isSecondRightTurn && GameManager.isThirdRightTurn && !GameManager.isFourthRightTurn)  {
 
 					distance = Vector3.Distance (path [currentPoint].position, this.gameObject.transform.position);
 					this.gameObject.transform.position = Vector3.MoveTowards (this.gameObject.transform.position, path [currentPoint].position, Time.deltaTime * (GameManager.speed * 0.75f));

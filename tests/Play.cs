@@ -107,5 +107,5 @@ static class Play
         }
     }
 
-    public static void DriveAll() => Drive(0, GameManager.totalStartion - 1);
+    public static void DriveAll() => Drive(0, GameManager.totalStation - 1);
 }
