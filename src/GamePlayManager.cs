@@ -241,7 +241,7 @@ public class GamePlayManager : MonoBehaviour {
 		startTimer ();
 		waitingObject.SetActive (false);
 		// Station cameras are switched off before the train camera takes over.
-		cameraReDeclaraction ();
+		stationCamerasOff ();
 
 		GeneralFunctions.instance.variousTrainCamera [0].enabled = true;
 		StartCoroutine ("waitForOverSpeed");
@@ -249,7 +249,7 @@ public class GamePlayManager : MonoBehaviour {
 		StartCoroutine ("waitForSignalLightOFF");
 	}
 
-	private void cameraReDeclaraction(){
+	private void stationCamerasOff(){
 		
 		foreach (Camera element in cameraObject) {
 			element.enabled = false;
@@ -295,7 +295,7 @@ public class GamePlayManager : MonoBehaviour {
 			}
 
 			waitingObject.SetActive (false);
-			cameraReDeclaraction ();
+			stationCamerasOff ();
 			GeneralFunctions.instance.variousTrainCamera [0].enabled = true;
 			StartCoroutine ("waitForOverSpeed");
 
@@ -307,9 +307,9 @@ public class GamePlayManager : MonoBehaviour {
 	/// 1 starts the current AI train, 2 stops it and moves to the next one, 3 passes it the player
 	/// signal. aiIndex only grows, so calls must follow the order of totalAITrain.
 	/// </summary>
-	public void aiTrainTravels(int isFlag){	
+	public void aiTrainTravels(int action){	
 
-		switch (isFlag) {
+		switch (action) {
 		case 1:
 			totalAITrain [aiIndex].GetComponent<AITrainScript> ().isAITrainStart = true;
 			break;

@@ -231,11 +231,11 @@ public class GeneralFunctions : MonoBehaviour {
 				breakSound.Play ();
 			}
 
-			StartCoroutine ("waitForEmargencyBreak");
+			StartCoroutine ("waitForEmergencyBreak");
 			break;
 
 		case "BreakRelease":
-			StopCoroutine ("waitForEmargencyBreak");			
+			StopCoroutine ("waitForEmergencyBreak");			
 			break;
 
 		case "exitBtn":
@@ -254,7 +254,7 @@ public class GeneralFunctions : MonoBehaviour {
 			nextLeveldetails ();
 
 			StartCoroutine ("waitForLoadingScene");
-			StartCoroutine ("waitForLavelLoading");
+			StartCoroutine ("waitForLevelLoading");
 
 			if (popupBG [6] != null) {
 				popupBG [6].SetActive (true);
@@ -272,7 +272,7 @@ public class GeneralFunctions : MonoBehaviour {
 	}
 
 
-	IEnumerator waitForEmargencyBreak(){
+	IEnumerator waitForEmergencyBreak(){
 		// Every second lowers speed by 20, or by 10 once speed is 20 or less, and moves the slider
 		// down one step until speed is 10 or less or the button is released. E.g. 55 goes to 35,
 		// 15 and then 5.
@@ -281,13 +281,13 @@ public class GeneralFunctions : MonoBehaviour {
 			GamePlayManager.instance.speedUpSlider.value -= 1;
 			yield return new WaitForSeconds (1);
 
-			StartCoroutine ("waitForEmargencyBreak");
+			StartCoroutine ("waitForEmergencyBreak");
 		} else if (GameManager.speed > 10) { 
 			GameManager.speed -= 10;
 			GamePlayManager.instance.speedUpSlider.value -= 1;
 			yield return new WaitForSeconds (1);
 
-			StartCoroutine ("waitForEmargencyBreak");
+			StartCoroutine ("waitForEmergencyBreak");
 		}
 	}
 
@@ -303,7 +303,7 @@ public class GeneralFunctions : MonoBehaviour {
 		GameManager.isGameOver = false;
 		GameManager.isTrainStop = false;			
 
-		StartCoroutine ("waitForLavelLoading");
+		StartCoroutine ("waitForLevelLoading");
 	}
 
 	IEnumerator waitForLoadingScene(){
@@ -320,7 +320,7 @@ public class GeneralFunctions : MonoBehaviour {
 	/// <summary>
 	/// Hides the banner, then loads the level scene after 2 s so the loading animation is visible.
 	/// </summary>
-	IEnumerator waitForLavelLoading(){
+	IEnumerator waitForLevelLoading(){
 		if (AdManager.IsShowingBannerAd ()) {
 			AdManager.HideBannerAd ();
 		}
