@@ -3,13 +3,13 @@ using UnityEngine;
 // This script take care of the camera’s vertical and horizontal rotation.
 
 public class TouchScreen_Control : MonoBehaviour {
+    private Vector3 moveDirection = Vector3.zero;
+    private Transform myTransform;
+    private Transform cameraTransform;
     /// <summary>
     /// Pitch is kept in a separate accumulator instead of read back from Euler angles, which wrap
     /// at 360 and would break the clamp.
     /// </summary>
-    private Vector3 moveDirection = Vector3.zero;
-    private Transform myTransform;
-    private Transform cameraTransform;
     private float rotation;
 
     void Start() {
